@@ -30,7 +30,8 @@ namespace EWS.Examples
             service.Init(args[0] == "scp" ? args[1] : null, args[0] == "cas" ? args[1] : null, 0, 1, null, null, null);
 
             bool bound = service.SetUser(args[2], true, new ConsoleAgentServices());
-            Console.WriteLine("SetUser " + args[2] + " with calendar sync: " + bound);
+            // With calendar sync on, SetUser succeeds only when the user's sync-state folder is found
+            Console.WriteLine("SetUser " + args[2] + " with calendar sync: " + bound + (bound ? " (mailbox bound, sync-state folder found)" : ""));
             Console.WriteLine("Response code: " + service.GetResponseCode());
             for (string error = service.GetError(); error.Length > 0; error = service.GetError())
             {

@@ -11,8 +11,6 @@ namespace EWS.Tests
     /// </summary>
     public class CalSyncTests
     {
-        private const string SyncFolder = "BlackBerryCalSyncState";
-
         [Fact]
         public void KeepsCalendarSyncState()
         {
@@ -32,8 +30,8 @@ namespace EWS.Tests
             item.SetBinaryProperty(MapiProp.PR_RIM_SYNC_SOURCE_KEY, 2, key);
             item.SetBinaryProperty(MapiProp.PR_RIM_SYNC_MS_GOID, 2, goid);
             service.CreateCalSyncItem(created);
-            ItemType stored = Exchange.StandIn.GetItems(address, SyncFolder).Last();
-            Assert.Equal("RIM.BlackBerry.CalSync", stored.ItemClass);
+            ItemType stored = Exchange.StandIn.GetItems(address, Exchange.SyncStateFolder).Last();
+            Assert.Equal(item.ItemClass, stored.ItemClass);
             Assert.Equal(Convert.ToBase64String(key), stored.GetExtendedPropertyValue(MapiProp.PR_RIM_SYNC_SOURCE_KEY));
 
             _ItemTypeProps parent;
@@ -140,18 +138,18 @@ namespace EWS.Tests
             ItemType item = (ItemType)parent;
 
             Assert.True(service.UpdateItem(parent));
-            Assert.Equal(item.ItemId.ChangeKey, Exchange.StandIn.GetItems(address, SyncFolder)[0].ItemId.ChangeKey);
+            Assert.Equal(item.ItemId.ChangeKey, Exchange.StandIn.GetItems(address, Exchange.SyncStateFolder)[0].ItemId.ChangeKey);
             item.SetBinaryProperty(MapiProp.PR_RIM_SYNC_HASH_VALUE, 3, new byte[] { 1, 2, 3 });
             Assert.True(service.UpdateItem(parent));
-            ItemType stored = Exchange.StandIn.GetItems(address, SyncFolder)[0];
+            ItemType stored = Exchange.StandIn.GetItems(address, Exchange.SyncStateFolder)[0];
             Assert.Equal("AQID", stored.GetExtendedPropertyValue(MapiProp.PR_RIM_SYNC_HASH_VALUE));
             Assert.NotEqual(item.ItemId.ChangeKey, stored.ItemId.ChangeKey);
 
             service.DeleteItem(children.Get(0), DisposalType.HardDelete);
-            Assert.Equal(new[] { "csu-1", "csu-3", "csu-4", "csu-9" }, Exchange.StandIn.GetItems(address, SyncFolder).Select(i => i.ItemId.Id));
+            Assert.Equal(new[] { "csu-1", "csu-3", "csu-4", "csu-9" }, Exchange.StandIn.GetItems(address, Exchange.SyncStateFolder).Select(i => i.ItemId.Id));
             service.GetCalSyncMessagesByParentRefId(1, out parent, out children);
             service.DeleteItems(parent, children, DisposalType.HardDelete);
-            Assert.Equal(new[] { "csu-9" }, Exchange.StandIn.GetItems(address, SyncFolder).Select(i => i.ItemId.Id));
+            Assert.Equal(new[] { "csu-9" }, Exchange.StandIn.GetItems(address, Exchange.SyncStateFolder).Select(i => i.ItemId.Id));
         }
 
         [Fact]
@@ -218,7 +216,7 @@ namespace EWS.Tests
             }
             Assert.Equal(new[] { Key(3), Key(4), Key(9) }, keys);
             Assert.Equal(new[] { "csx-1", "csx-2", "csx-3", "csx-4", "csx-7", "csx-8", "csx-9", "csx-10", "csx-note" },
-                Exchange.StandIn.GetItems(address, SyncFolder).Select(i => i.ItemId.Id));
+                Exchange.StandIn.GetItems(address, Exchange.SyncStateFolder).Select(i => i.ItemId.Id));
         }
 
         private static ItemType Instance(int refId, int parentRefId, byte[] key, byte[] goid, DateTime date)

@@ -22,6 +22,12 @@ namespace EWS.Tests
         internal const string Types = "http://schemas.microsoft.com/exchange/services/2006/types";
         internal const int FirstAgentId = 7;
 
+        /// <summary>
+        /// The folders under the root that Service.GetCalSyncFolderId looks up by display name.
+        /// </summary>
+        internal const string HandheldFolder = "BlackBerryHandheldInfo";
+        internal const string SyncStateFolder = "BlackBerryCalSyncState";
+
         internal static readonly ExchangeStandIn StandIn = Start(out FirstService);
         internal static readonly Service FirstService;
 
@@ -79,7 +85,7 @@ namespace EWS.Tests
         /// </summary>
         internal static string SyncFolder(params string[] entries)
         {
-            return "<Folder DisplayName=\"BlackBerryHandheldInfo\"><Folder DisplayName=\"BlackBerryCalSyncState\">" + string.Concat(entries) + "</Folder></Folder>";
+            return "<Folder DisplayName=\"" + HandheldFolder + "\"><Folder DisplayName=\"" + SyncStateFolder + "\">" + string.Concat(entries) + "</Folder></Folder>";
         }
 
         /// <summary>
@@ -126,8 +132,9 @@ namespace EWS.Tests
         /// </summary>
         internal static ItemType SyncItem(int refId, int parentRefId, byte[] sourceKey)
         {
-            ItemType item = new ItemType();
-            item.ItemClass = "RIM.BlackBerry.CalSync";
+            _ItemTypeProps created;
+            new Service().NewCalSyncItem(out created);
+            ItemType item = (ItemType)created;
             if (refId != 0)
             {
                 item.With(MapiProp.PR_RIM_SYNC_REF_ID, refId).With(MapiProp.PR_RIM_SYNC_PARENT_REF_ID, parentRefId);

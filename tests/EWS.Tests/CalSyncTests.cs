@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using EWS.EWS;
 using Xunit;
@@ -115,6 +116,47 @@ namespace EWS.Tests
             service.GetCalSyncMessagesByParentRefId(1, out parent, out children);
             Assert.Equal("csp-1", Id(parent));
             Assert.Equal(Enumerable.Range(2, 500).Select(refId => "csp-" + refId), Ids(children));
+
+            // The list changes between pages: the look-up starts again once, and fails on a second change
+            ChangingAgent agent = new ChangingAgent(Exchange.Bind(address, true));
+            Assert.True(service.SetUser(address, true, agent));
+            agent.Delete("csp-2");
+            service.GetCalSyncMessagesByParentRefId(1, out parent, out children);
+            Assert.Equal(Enumerable.Range(3, 499).Select(refId => "csp-" + refId), Ids(children));
+
+            agent.Delete("csp-3", "csp-4");
+            Assert.Throws<Exception>(() => service.GetCalSyncMessagesByParentRefId(1, out parent, out children));
+        }
+
+        /// <summary>
+        /// A host log that deletes its next item whenever a first page of 240 items is logged, so that the
+        /// list changes before the next page.
+        /// </summary>
+        private class ChangingAgent : _AgentServices
+        {
+            private readonly Service other;
+            private readonly Queue<string> itemIds = new Queue<string>();
+
+            internal ChangingAgent(Service other)
+            {
+                this.other = other;
+            }
+
+            internal void Delete(params string[] ids)
+            {
+                foreach (string id in ids)
+                {
+                    itemIds.Enqueue(id);
+                }
+            }
+
+            public void DebugLog(DebugLogLevel level, string logLine)
+            {
+                if (logLine.StartsWith("Found 240/") && logLine.EndsWith("at offset 0") && itemIds.Count > 0)
+                {
+                    other.DeleteItem(new ItemType { ItemId = new ItemIdType(itemIds.Dequeue()) }, DisposalType.HardDelete);
+                }
+            }
         }
 
         /// <summary>

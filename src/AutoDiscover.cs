@@ -343,8 +343,16 @@ namespace EWS
 
 			string ews = null;
 			StringCollection invalidScpList = new StringCollection();
+			// The list may be the domain's cached one, which other users of the domain read and
+			// prune at the same time: a copy taken under its lock is enumerated.
+			string[] scps;
+			lock (scpList)
+			{
+				scps = new string[scpList.Count];
+				scpList.CopyTo(scps, 0);
+			}
 
-			foreach (string scp in scpList)
+			foreach (string scp in scps)
 			{
 				AutodiscoverResponseXml res = DiscoverTryScp(service, scp);
 
@@ -403,11 +411,14 @@ namespace EWS
 					"Cannot find CAS");
 			}
 
-			// Removal waits until after the loop, as changing the list while enumerating it would
-			// throw.
-			foreach (string invalidScp in invalidScpList)
+			// Removal waits until after the loop, and takes the list's lock, as changing the list
+			// while enumerating it would throw.
+			lock (scpList)
 			{
-				scpList.Remove(invalidScp);
+				foreach (string invalidScp in invalidScpList)
+				{
+					scpList.Remove(invalidScp);
+				}
 			}
 
 			return ews;
@@ -419,8 +430,8 @@ namespace EWS
 
 			try
 			{
-				// Sent with the process's default credentials; only WebException is caught, so
-				// other failures propagate.
+				// Sent with the process's default credentials; only WebException and an answer that
+				// is no autodiscover XML are caught, so other failures propagate.
 				WebRequest request = WebRequest.Create(url);
 				request.UseDefaultCredentials = true;
 				request.Method = "POST";
@@ -436,13 +447,26 @@ namespace EWS
 				// entities.
 				settings.DtdProcessing = DtdProcessing.Ignore;
 				settings.XmlResolver = null;
-				result = (AutodiscoverResponseXml)responseSerializer.Deserialize(
-					XmlReader.Create(request.GetResponse().GetResponseStream(), settings));
+				using (WebResponse response = request.GetResponse())
+				using (XmlReader reader = XmlReader.Create(response.GetResponseStream(), settings))
+				{
+					result = (AutodiscoverResponseXml)responseSerializer.Deserialize(reader);
+				}
 			}
 			catch (WebException we)
 			{
+				// An error status still comes with a response, which holds its connection until closed.
+				if (we.Response != null)
+				{
+					we.Response.Close();
+				}
 				service.DebugLog(DebugLogLevel.DEBUG,
 					"Exception from SCP:" + url + ", " + we.Message);
+			}
+			catch (InvalidOperationException ioe)
+			{
+				service.DebugLog(DebugLogLevel.DEBUG,
+					"Exception from SCP:" + url + ", " + ioe.Message);
 			}
 
 			return result;

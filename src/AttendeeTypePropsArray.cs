@@ -39,9 +39,9 @@ namespace EWS
 
 		public void Get(int i, out string DisplayName, out string EmailAddress, out global::EWS.EWS.ResponseTypeType _ResponseType)
 		{
-			// Out-of-range or null array yields nulls and Unknown rather than throwing; a negative
-			// index still throws.
-			if ((this.attendees == null) || (i >= this.attendees.Length))
+			// Out-of-range, a null array or a slot that Set has not filled yields nulls and Unknown
+			// rather than throwing; a negative index still throws.
+			if ((this.attendees == null) || (i >= this.attendees.Length) || (this.attendees[i] == null))
 			{
 				DisplayName = null;
 				EmailAddress = null;

@@ -617,7 +617,8 @@ namespace EWS
                 finished = findItemParentType.IncludesLastItemInRangeSpecified ? findItemParentType.IncludesLastItemInRange : true;
                 offset = findItemParentType.IndexedPagingOffsetSpecified ? findItemParentType.IndexedPagingOffset : 0;
                 totalItemsInView = findItemParentType.TotalItemsInViewSpecified ? findItemParentType.TotalItemsInView : responseItems.Count;
-                DebugLog(DebugLogLevel.DEBUG, "Found " + items.Length() + "/" + totalItemsInView + " items at offset " + (offset - items.Length()) + (finished ? ", including last item" : String.Empty));
+                int itemsFound = items != null ? items.Length() : 0;
+                DebugLog(DebugLogLevel.DEBUG, "Found " + itemsFound + "/" + totalItemsInView + " items at offset " + (offset - itemsFound) + (finished ? ", including last item" : String.Empty));
 
                 // Handle case to prevent infinite loop should the following assertion prove untrue
                 if (!finished && offset <= viewType.Offset)
@@ -1176,8 +1177,8 @@ namespace EWS
                     autoDiscover = new AutoDiscover(scpUrl, casUrl);
 
                     bLogXml = (logXml != 0);
-                    agentId = aid;
                 }
+                agentId = aid;
 
                 // Get the agent's ServicePoint, this is a necessary first step to connecting
                 // with exchange webservices
@@ -1290,8 +1291,8 @@ namespace EWS
             }
 
             // If it still don't pass, the error is due to issues in the chain.
-            // Some self-signed root certificates pinpoint a possible error here
-            // This check accepts them as long as all remaining checks are valid.
+            // Any chain status other than NoError, an untrusted self-signed root
+            // included, fails the check.
             //
             if ((sslPolicyErrors & SslPolicyErrors.RemoteCertificateChainErrors) != 0 &&
                 (sslPolicyErrors & SslPolicyErrors.RemoteCertificateNameMismatch) == 0)
@@ -1300,18 +1301,9 @@ namespace EWS
                 {
                     foreach (X509ChainStatus status in chain.ChainStatus)
                     {
-                        if ((certificate.Subject == certificate.Issuer) &&
-                            (status.Status == X509ChainStatusFlags.UntrustedRoot))
+                        if (status.Status != X509ChainStatusFlags.NoError)
                         {
-                            // known root may be single- false positive
-                            continue;
-                        }
-                        else
-                        {
-                            if (status.Status != X509ChainStatusFlags.NoError)
-                            {
-                                return (false);
-                            }
+                            return (false);
                         }
                     }
                 }

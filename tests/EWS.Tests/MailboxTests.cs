@@ -1,6 +1,10 @@
 using System;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Threading;
 using EWS.EWS;
 using Xunit;
 
@@ -31,6 +35,40 @@ namespace EWS.Tests
             Assert.Equal(Exchange.StandIn.EwsUrl, other.ewsServiceBinding.Url);
             Assert.NotNull(ServicePointManager.ServerCertificateValidationCallback);
         }
+
+        [Fact]
+        public void CertificateCheckRefusesAnUntrustedSelfSignedServer()
+        {
+            new Service().Init(null, Exchange.StandIn.EwsUrl, 0, 1, null, null, null);
+            RemoteCertificateValidationCallback check = ServicePointManager.ServerCertificateValidationCallback;
+            using (X509Certificate2 certificate = new X509Certificate2(Convert.FromBase64String(SelfSignedCertificate)))
+            using (X509Chain chain = new X509Chain())
+            {
+                chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+                Assert.False(chain.Build(certificate));
+                Assert.Contains(chain.ChainStatus, status => status.Status == X509ChainStatusFlags.UntrustedRoot);
+
+                Assert.True(check(null, certificate, chain, SslPolicyErrors.None));
+                Assert.False(check(null, certificate, chain, SslPolicyErrors.RemoteCertificateChainErrors));
+                Assert.False(check(null, certificate, chain, SslPolicyErrors.RemoteCertificateNameMismatch));
+            }
+        }
+
+        /// <summary>
+        /// A self-signed certificate for CN=exchange.example.test, valid for a hundred years, whose root no store trusts.
+        /// </summary>
+        private const string SelfSignedCertificate =
+            "MIIDIzCCAgugAwIBAgIUW0QRLaCaF6H9hFahWl25wYprm/owDQYJKoZIhvcNAQELBQAwIDEeMBwGA1UEAwwVZXhjaGFuZ2UuZXhh" +
+            "bXBsZS50ZXN0MCAXDTI2MTIxODE0MTMyMloYDzIxMjYxMTI0MTQxMzIyWjAgMR4wHAYDVQQDDBVleGNoYW5nZS5leGFtcGxlLnRl" +
+            "c3QwggEiMA0GCSqGSIb3DQEBAQUAA4IBDwAwggEKAoIBAQDaNqhjQYh/VzsiPDsUyvq76gvK36nx3dHtKtICKnWagkwL1YaEzImO" +
+            "a/dNpbP3hvEC21ctOaFhJr11UzXTnngqCwq1Ik4JpIpn6BGdE4d7qwtc3wkRPR5mlgmupBAOvdq4MM8GL+tVm/p6ZYxAEhNAWKDK" +
+            "v3rpyEwE9yanOTqQFAzw0+8eYDi9WAERRm83cK7ZRikmX2pfcqj6l25Npt3Dxahwld/pqsgJ8GnQRJeL8g/tlYqluVV9SGw09l6u" +
+            "+NIqKAjgCErEMGs/QEQ2c3ZlsCTZTKsNvXIkw9XyXQWhXbupvKSz92Wro8BimkYP6lxrWj3wywyx0eIVpMQLsNgLAgMBAAGjUzBR" +
+            "MB0GA1UdDgQWBBTAk61tRfrhm7+iqaQhhABMrIIU6TAfBgNVHSMEGDAWgBTAk61tRfrhm7+iqaQhhABMrIIU6TAPBgNVHRMBAf8E" +
+            "BTADAQH/MA0GCSqGSIb3DQEBCwUAA4IBAQABWXiZQ6EvHp14cLOZjGcVBEOyf6BYnDDTGGlIIFR92Cr6IgHJ05Us41kGqol538BF" +
+            "6Ck08BHWuNGmd3EB92aJEg1dVepWQf0SaepDJf6SZO4X0ZSVD4MzFXm+Jk4a4+/USzu0a8wcD5HsGTdXxJ12BgaRiH242k2LshGZ" +
+            "RKEMWbAYNktjQmydzMc81CIwxio1rqi6OOT3o8WmtU9y/dIGer5B6tW+yOXYYbESTtxbZRZhaRSAwTCS2BjAccNeDpFqSw86rEta" +
+            "Yst3My1Yroe2l67EIuJMBD0Ryg4Ckk3tiReInmKLlgbIlaRrqODtmklaNJR1Lp/j5axtO4fFntp7";
 
         private static Service Configured(string account, string password)
         {
@@ -191,6 +229,19 @@ namespace EWS.Tests
         }
 
         [Fact]
+        public void EachAutodiscoverPostGivesBackItsConnection()
+        {
+            Exchange.Add(Exchange.User("discover-often@example.test"));
+            Service service = Exchange.Bind("discover-often@example.test");
+            int connectionLimit = ServicePointManager.FindServicePoint(new Uri(Exchange.StandIn.AutodiscoverUrl)).ConnectionLimit;
+
+            for (int i = 0; i <= connectionLimit; i++)
+            {
+                Assert.True(new AutoDiscover(Exchange.StandIn.AutodiscoverUrl, null).GetUser(service));
+            }
+        }
+
+        [Fact]
         public void ErrorResponseIsLoggedAndTheFailureKeptForTheUser()
         {
             Agent agent = new Agent();
@@ -219,6 +270,31 @@ namespace EWS.Tests
             Assert.False(new AutoDiscover(url, null).GetUser(service));
             Assert.StartsWith("DEBUG Exception from SCP:" + url + ", ", agent.Lines[0]);
             Assert.Equal("DEBUG Cannot find CAS", agent.Lines[1]);
+        }
+
+        [Fact]
+        public void AnswerThatIsNoAutodiscoverXmlIsLoggedAsAFailure()
+        {
+            string url = MailboxTests.ClosedUrl();
+            using (HttpListener site = new HttpListener())
+            {
+                site.Prefixes.Add(url.Substring(0, url.IndexOf("autodiscover")));
+                site.Start();
+                ThreadPool.QueueUserWorkItem(state =>
+                {
+                    HttpListenerContext context = site.GetContext();
+                    byte[] page = Encoding.UTF8.GetBytes("<html><body>Welcome</body></html>");
+                    context.Response.ContentType = "text/html";
+                    context.Response.OutputStream.Write(page, 0, page.Length);
+                    context.Response.Close();
+                });
+                Agent agent = new Agent();
+                Service service = Exchange.Bind("discover-page@example.test", false, agent);
+
+                Assert.False(new AutoDiscover(url, null).GetUser(service));
+                Assert.StartsWith("DEBUG Exception from SCP:" + url + ", ", agent.Lines[0]);
+                Assert.Equal("DEBUG Cannot find CAS", agent.Lines[1]);
+            }
         }
 
         [Fact]

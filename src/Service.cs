@@ -473,7 +473,8 @@ namespace EWS
             {
                 foreach (ItemType item in response.Items.Items)
                 {
-                    if(item.GetExtendedPropertyValue(MapiProp.PR_MEETING_ITEM_PARENT_GOID).ToString() == meetingItemParentGoid)
+                    // A calendar item without a clean GOID matches nothing
+                    if(Convert.ToString(item.GetExtendedPropertyValue(MapiProp.PR_MEETING_ITEM_PARENT_GOID)) == meetingItemParentGoid)
                     {
                         GetCalendarItemByItemId(item.ItemId, out ciProps);
                         break;

@@ -29,6 +29,7 @@ namespace EWS.Tests
                         .With(MapiProp.PR_MEETING_ITEM_PARENT_GOID, goid), "Master=\"cf-master\""),
                     Exchange.Entry("cf-other", Exchange.Appointment("Other meeting", first.AddDays(21), 60)
                         .With(MapiProp.PR_MEETING_ITEM_PARENT_GOID, new byte[] { 0x47, 2 })),
+                    Exchange.Entry("cf-lunch", Exchange.Appointment("Lunch", first.AddDays(21), 60)),
                     Exchange.Entry("cf-fourth", Exchange.Appointment("Weekly", first.AddDays(21), 30)
                         .With(MapiProp.PR_MEETING_ITEM_GOID, new byte[] { 0x47, 1, 4 })
                         .With(MapiProp.PR_MEETING_ITEM_PARENT_GOID, goid), "Master=\"cf-master\""))));
@@ -53,7 +54,8 @@ namespace EWS.Tests
             // The deleted occurrence's slot now holds the moved one: still nothing for its original start.
             service.GetCalendarOccurrenceItem(found, first.AddDays(14), out other);
             Assert.Null(other);
-            // A plain occurrence: found in the calendar view by its clean GOID, past another meeting there.
+            // A plain occurrence: found in the calendar view by its clean GOID, past another meeting and an
+            // appointment without a GOID there.
             service.GetCalendarOccurrenceItem(found, first.AddDays(21), out other);
             Assert.Equal("cf-fourth", Id(other));
         }

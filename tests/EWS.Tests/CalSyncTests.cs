@@ -7,8 +7,8 @@ using Xunit;
 namespace EWS.Tests
 {
     /// <summary>
-    /// Jobs 12 and 13: the calendar sync state items (created, found by ref id, source key, GOID and
-    /// instance), the in-progress and inactive ones; and job 9, changing and deleting the items found.
+    /// The calendar sync state items (created, found by ref id, source key, GOID and
+    /// instance), the in-progress and inactive ones; and changing and deleting the items found.
     /// </summary>
     public class CalSyncTests
     {
@@ -160,7 +160,7 @@ namespace EWS.Tests
         }
 
         /// <summary>
-        /// Job 9: a found item changed through its recorded changes (none: no request), then deleted alone
+        /// A found item changed through its recorded changes (none: no request), then deleted alone
         /// and with a batch of ids.
         /// </summary>
         [Fact]
@@ -219,7 +219,7 @@ namespace EWS.Tests
         }
 
         /// <summary>
-        /// Job 13: sync items paired with no calendar item (by GOID, else source key) are reported by source
+        /// Sync items paired with no calendar item (by GOID, else source key) are reported by source
         /// key; those ended over 60 days ago or without RefId are hard-deleted unless a child is active.
         /// </summary>
         [Fact]

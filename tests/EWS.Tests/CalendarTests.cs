@@ -6,7 +6,7 @@ using Xunit;
 namespace EWS.Tests
 {
     /// <summary>
-    /// Jobs 7 and 8: find calendar items (by entry id, by GOID, an occurrence of a recurring master, the
+    /// Find calendar items (by entry id, by GOID, an occurrence of a recurring master, the
     /// item as it is now), and create, change and delete them.
     /// </summary>
     public class CalendarTests

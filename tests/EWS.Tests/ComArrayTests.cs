@@ -4,7 +4,7 @@ using Xunit;
 namespace EWS.Tests
 {
     /// <summary>
-    /// Job 17: the COM arrays that the host reads and fills.
+    /// The COM arrays that the host reads and fills.
     /// </summary>
     public class ComArrayTests
     {

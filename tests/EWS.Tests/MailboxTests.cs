@@ -11,7 +11,7 @@ using Xunit;
 namespace EWS.Tests
 {
     /// <summary>
-    /// Jobs 1, 2, 14 and 15: configure the service, bind a user's mailbox, push notifications, errors and log.
+    /// Configure the service, bind a user's mailbox, push notifications, errors and log.
     /// </summary>
     public class MailboxTests
     {
@@ -194,7 +194,7 @@ namespace EWS.Tests
     }
 
     /// <summary>
-    /// Job 2, AutoDiscover.GetUser: forced CAS URL, forced autodiscover URL and mailbox access test, per-user cache.
+    /// AutoDiscover.GetUser: forced CAS URL, forced autodiscover URL and mailbox access test, per-user cache.
     /// </summary>
     public class AutoDiscoverTests
     {

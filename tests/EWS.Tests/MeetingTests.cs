@@ -8,7 +8,7 @@ using Xunit;
 namespace EWS.Tests
 {
     /// <summary>
-    /// Job 3: ConsolidateAttendees, the attendees of a calendar item's three lists made into one list for
+    /// ConsolidateAttendees, the attendees of a calendar item's three lists made into one list for
     /// the host (AttendeeTypePropsArray), with names resolved and private lists expanded.
     /// </summary>
     public class AttendeeTests
@@ -146,7 +146,7 @@ namespace EWS.Tests
     }
 
     /// <summary>
-    /// Jobs 4, 5, 6, 10 and 11: GetMeetingMessage, SendMeetingResponse, ForwardCalendarItem,
+    /// GetMeetingMessage, SendMeetingResponse, ForwardCalendarItem,
     /// GetAvailability and GetAvailabilityByDn, CreateAttachment, GetAttachment and DeleteAttachment.
     /// </summary>
     public class MeetingTests

@@ -4,7 +4,7 @@ using Xunit;
 namespace EWS.Tests
 {
     /// <summary>
-    /// Job 16: the time zone records handed to the host.
+    /// The time zone records handed to the host.
     /// </summary>
     public class TimeZoneTests
     {

@@ -1,6 +1,8 @@
 namespace EWS
 {
 	using System.Runtime.InteropServices;
+	using global::EWS.EWS;
+
 	/// <summary>
 	/// COM-visible wrapper over an attendee array; the array may be null, which every reader treats
 	/// as empty.
@@ -8,13 +10,13 @@ namespace EWS
 	[ClassInterface(ClassInterfaceType.None), ComVisible(true)]
 	public class AttendeeTypePropsArray : _AttendeeTypePropsArray
 	{
-		private global::EWS.EWS.AttendeeType[] attendees;
+		private AttendeeType[] attendees;
 
 		public AttendeeTypePropsArray()
 		{
 		}
 
-		public AttendeeTypePropsArray(global::EWS.EWS.AttendeeType[] a)
+		public AttendeeTypePropsArray(AttendeeType[] a)
 		{
 			this.attendees = a;
 		}
@@ -33,11 +35,11 @@ namespace EWS
 			{
 				// Replaces the array with one of empty slots; existing attendees are dropped and
 				// Set must fill each slot.
-				this.attendees = new global::EWS.EWS.AttendeeType[value];
+				this.attendees = new AttendeeType[value];
 			}
 		}
 
-		public void Get(int i, out string DisplayName, out string EmailAddress, out global::EWS.EWS.ResponseTypeType _ResponseType)
+		public void Get(int i, out string DisplayName, out string EmailAddress, out ResponseTypeType _ResponseType)
 		{
 			// Out-of-range, a null array or a slot that Set has not filled yields nulls and Unknown
 			// rather than throwing; a negative index still throws.
@@ -45,29 +47,29 @@ namespace EWS
 			{
 				DisplayName = null;
 				EmailAddress = null;
-				_ResponseType = global::EWS.EWS.ResponseTypeType.Unknown;
+				_ResponseType = ResponseTypeType.Unknown;
 			}
 			else
 			{
-				global::EWS.EWS.AttendeeType type = this.attendees[i];
-				DisplayName = type.DisplayName;
-				EmailAddress = type.EmailAddress;
-				_ResponseType = type._ResponseType;
+				AttendeeType attendee = this.attendees[i];
+				DisplayName = attendee.DisplayName;
+				EmailAddress = attendee.EmailAddress;
+				_ResponseType = attendee._ResponseType;
 			}
 		}
 
 		public void Set(int i, string DisplayName, string EmailAddress)
 		{
-			global::EWS.EWS.EmailAddressType eat = new global::EWS.EWS.EmailAddressType();
+			EmailAddressType eat = new EmailAddressType();
 			// An empty or null display name falls back to the e-mail address, so Name is never
 			// blank when an address is given.
 			eat.Name = ((DisplayName == null) || (DisplayName.Length == 0)) ? EmailAddress : DisplayName;
 			eat.EmailAddress = EmailAddress;
-			this.attendees[i] = new global::EWS.EWS.AttendeeType();
+			this.attendees[i] = new AttendeeType();
 			this.attendees[i].Mailbox = eat;
 		}
 
-		public global::EWS.EWS.AttendeeType[] Attendees
+		public AttendeeType[] Attendees
 		{
 			get
 			{

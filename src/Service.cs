@@ -780,25 +780,25 @@ namespace EWS
             // We don't actually need it so just use UTC
             getUserAvailabilityRequest.TimeZone = new SerializableTimeZone();
             getUserAvailabilityRequest.TimeZone.Bias = 0;
-            SerializableTimeZoneTime stztime = new SerializableTimeZoneTime();
-            stztime.Bias = -60;
-            stztime.Time = "00:00:00";
-            stztime.DayOfWeek = "Sunday";
-            stztime.DayOrder = 0;
-            stztime.Month = 0;
-            getUserAvailabilityRequest.TimeZone.DaylightTime = stztime;
-            SerializableTimeZoneTime stztime2 = new SerializableTimeZoneTime();
-            stztime2.Bias = 0;
-            stztime2.Time = "00:00:00";
-            stztime2.DayOfWeek = "Sunday";
-            stztime2.DayOrder = 0;
-            stztime2.Month = 0;
-            getUserAvailabilityRequest.TimeZone.StandardTime = stztime2;
+            SerializableTimeZoneTime daylightTime = new SerializableTimeZoneTime();
+            daylightTime.Bias = -60;
+            daylightTime.Time = "00:00:00";
+            daylightTime.DayOfWeek = "Sunday";
+            daylightTime.DayOrder = 0;
+            daylightTime.Month = 0;
+            getUserAvailabilityRequest.TimeZone.DaylightTime = daylightTime;
+            SerializableTimeZoneTime standardTime = new SerializableTimeZoneTime();
+            standardTime.Bias = 0;
+            standardTime.Time = "00:00:00";
+            standardTime.DayOfWeek = "Sunday";
+            standardTime.DayOrder = 0;
+            standardTime.Month = 0;
+            getUserAvailabilityRequest.TimeZone.StandardTime = standardTime;
 
             getUserAvailabilityRequest.MailboxDataArray = new MailboxData[1];
             MailboxData md = new MailboxData();
-            md.AttendeeType = global::EWS.EWS.MeetingAttendeeType.Organizer;
-            md.Email = new global::EWS.EWS.EmailAddress();
+            md.AttendeeType = MeetingAttendeeType.Organizer;
+            md.Email = new EmailAddress();
             md.Email.Address = userEmailAddress;
             md.Email.RoutingType = "SMTP";
             getUserAvailabilityRequest.MailboxDataArray[0] = md;
@@ -1821,21 +1821,21 @@ namespace EWS
 
             for (int ii = 0; ii < 2 && ii < responseItems.Count; ++ii)
             {
-                ItemType type = responseItems[ii];
-                if (type == null)
+                ItemType item = responseItems[ii];
+                if (item == null)
                 {
                     continue;
                 }
 
                 DateTime instanceDateTime;
-                type.GetDateTimeProperty(MapiProp.PR_RIM_SYNC_INSTANCE_DATE, out instanceDateTime);
+                item.GetDateTimeProperty(MapiProp.PR_RIM_SYNC_INSTANCE_DATE, out instanceDateTime);
                 if (instanceDateTime == ItemType.ZeroFILETIME)
                 {
-                    _parentItem = type;
+                    _parentItem = item;
                 }
                 else
                 {
-                    _item = type;
+                    _item = item;
                 }
             }
         }
@@ -1866,21 +1866,21 @@ namespace EWS
 
             for (int ii = 0; ii < 2 && ii < responseItems.Count; ++ii)
             {
-                ItemType type = responseItems[ii];
-                if (type == null)
+                ItemType item = responseItems[ii];
+                if (item == null)
                 {
                     continue;
                 }
 
                 DateTime instanceDateTime;
-                type.GetDateTimeProperty(MapiProp.PR_RIM_SYNC_INSTANCE_DATE, out instanceDateTime);
+                item.GetDateTimeProperty(MapiProp.PR_RIM_SYNC_INSTANCE_DATE, out instanceDateTime);
                 if (instanceDateTime == ItemType.ZeroFILETIME)
                 {
-                    _parentItem = type;
+                    _parentItem = item;
                 }
                 else
                 {
-                    _item = type;
+                    _item = item;
                 }
             }
         }
@@ -1995,8 +1995,8 @@ namespace EWS
         {
             SubscribeResponseType response = ewsServiceBinding.Subscribe(
                 (SubscribeType)(includeCalendar ?
-                    (BaseSubscriptionRequestType)new PushSubscriptionRequestType(statusFrequency, notificationUrl, wm, new BaseFolderIdType[] { DistinguishedFolderIdNameType.inbox, DistinguishedFolderIdNameType.sentitems, DistinguishedFolderIdNameType.calendar }) :
-                    (BaseSubscriptionRequestType)new PushSubscriptionRequestType(statusFrequency, notificationUrl, wm, new BaseFolderIdType[] {DistinguishedFolderIdNameType.inbox, DistinguishedFolderIdNameType.sentitems})
+                    new PushSubscriptionRequestType(statusFrequency, notificationUrl, wm, new BaseFolderIdType[] { DistinguishedFolderIdNameType.inbox, DistinguishedFolderIdNameType.sentitems, DistinguishedFolderIdNameType.calendar }) :
+                    new PushSubscriptionRequestType(statusFrequency, notificationUrl, wm, new BaseFolderIdType[] {DistinguishedFolderIdNameType.inbox, DistinguishedFolderIdNameType.sentitems})
                 )
             );
 
@@ -2006,4 +2006,3 @@ namespace EWS
         }
     };
 }
-#pragma warning restore
